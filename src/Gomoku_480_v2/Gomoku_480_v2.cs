@@ -71,6 +71,11 @@ sealed class _SmallBasicProgram
 	static Primitive vys;
 	static Primitive st;
 
+	static void Main()
+	{
+		_Main();
+	}
+
 	static void _Main()
 	{
 		SmallBasicApplication.BeginProgram();
