@@ -304,6 +304,7 @@ sealed class _SmallBasicProgram
 
 	private static void autoplay()
 	{
+		gameend = 0d;
 		while (true)
 		{
 			if (gameend != 0d)
@@ -700,7 +701,7 @@ sealed class _SmallBasicProgram
 					}
 					if (GetArrayValue(GetArrayValue(board, i), j) == 0d)
 					{
-						valu = (GetArrayValue(GetArrayValue(GetArrayValue(value, i), j), player) * Math.Floor((16d + atfac) / 16d)) + GetArrayValue(GetArrayValue(GetArrayValue(value, i), j), oppon) + Math.GetRandomNumber(4d);
+						valu = Math.Floor(GetArrayValue(GetArrayValue(GetArrayValue(value, i), j), player) * (16d + atfac) / 16d) + GetArrayValue(GetArrayValue(GetArrayValue(value, i), j), oppon) + Math.GetRandomNumber(4d);
 						if (valu > max)
 						{
 							x = i;
