@@ -119,7 +119,10 @@ sealed class _SmallBasicProgram
 				kod = Text.GetCharacterCode(kla);
 			}
 		}
-		anakey();
+		if (flag == 0d)
+		{
+			anakey();
+		}
 	}
 
 	private static void onmousedown()
@@ -151,7 +154,10 @@ sealed class _SmallBasicProgram
 		{
 			kod = 66d;
 		}
-		anakey();
+		if (flag == 0d)
+		{
+			anakey();
+		}
 	}
 
 	private static void ontextread()

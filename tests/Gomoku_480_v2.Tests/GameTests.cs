@@ -287,15 +287,19 @@ public class GameTests
 	public void BossShrinksTheWindowEnterBringsItBackSpaceEnds()
 	{
 		var sizes = new List<Size>();
+		var stones = -1;
 		Play(() => Click(100, 100, MouseButtons.Right), () =>
 		{
+			Click(5, 5, MouseButtons.Right);
 			sizes.Add(window.ClientSize);
 			Key(Keys.Enter, '\r');
 			sizes.Add(window.ClientSize);
+			stones = Stones();
 			Key(Keys.B);
 		}, () => Key(Keys.Space, ' '));
 		Assert.Equal(10, sizes[0].Height);
 		Assert.Equal(new Size(640, 420), sizes[1]);
+		Assert.Equal(0, stones);
 		Assert.Equal(2, messages.Count);
 		Assert.False(closedByTest);
 	}
