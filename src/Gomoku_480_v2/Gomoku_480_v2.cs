@@ -86,9 +86,9 @@ sealed class _SmallBasicProgram
 		GraphicsWindow.Left = (Desktop.Width - GraphicsWindow.Width) / 2d;
 		GraphicsWindow.Top = (Desktop.Height - GraphicsWindow.Height) / 2d;
 		GraphicsWindow.Clear();
-		GraphicsWindow.KeyDown += (SmallBasicCallback)onkeydown;
-		GraphicsWindow.MouseDown += (SmallBasicCallback)onmousedown;
-		GraphicsWindow.TextInput += (SmallBasicCallback)ontextread;
+		GraphicsWindow.KeyDown += onkeydown;
+		GraphicsWindow.MouseDown += onmousedown;
+		GraphicsWindow.TextInput += ontextread;
 		vkps = Text.GetCharacter(13d);
 		prav = 380d;
 		verx = 12d;
