@@ -659,7 +659,7 @@ sealed class _SmallBasicProgram
 			i += 1d;
 		}
 		player = 1d;
-		totlin = ((((19d * (19d - 4d)) + ((19d - 4d) * (19d - 4d))) * 4d));
+		totlin = (19d * (19d - 4d) + (19d - 4d) * (19d - 4d)) * 4d;
 		flag = 0d;
 		x = 10d;
 		y = x;
