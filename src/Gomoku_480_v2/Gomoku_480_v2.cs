@@ -5,7 +5,7 @@ using static Microsoft.SmallBasic.Library.Primitive;
 sealed class _SmallBasicProgram
 {
 	static Primitive kla;
-	static Primitive ct;
+	static Primitive mousex;
 	static Primitive sim;
 	static Primitive vkps;
 	static Primitive prav;
@@ -69,7 +69,7 @@ sealed class _SmallBasicProgram
 	static Primitive valu;
 	static Primitive wir;
 	static Primitive vys;
-	static Primitive st;
+	static Primitive mousey;
 
 	static void Main()
 	{
@@ -127,13 +127,13 @@ sealed class _SmallBasicProgram
 
 	private static void onmousedown()
 	{
-		ct = GraphicsWindow.MouseX;
-		st = GraphicsWindow.MouseY;
+		mousex = GraphicsWindow.MouseX;
+		mousey = GraphicsWindow.MouseY;
 		kod = 0d;
 		if (Mouse.IsLeftButtonDown)
 		{
-			yw = 19d - Math.Floor((st - ybeg) / sby);
-			xw = Math.Floor((ct - xbeg) / sbx) + 1d;
+			yw = 19d - Math.Floor((mousey - ybeg) / sby);
+			xw = Math.Floor((mousex - xbeg) / sbx) + 1d;
 			if (xw > 0d)
 			{
 				if (xw < 20d)
