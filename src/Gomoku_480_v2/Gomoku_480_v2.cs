@@ -43,7 +43,7 @@ sealed class _SmallBasicProgram
 	static Primitive znak;
 	static Primitive x1;
 	static Primitive y1;
-	static Primitive ttt;
+	static Primitive fits;
 	static Primitive num;
 	static Primitive linp;
 	static Primitive totlin;
@@ -422,14 +422,14 @@ sealed class _SmallBasicProgram
 				znak = t;
 				sgn();
 				y1 = y - znak * k;
-				ttt = 0d;
+				fits = 0d;
 				if (t == 0d)
 				{
 					if (x1 > 0d)
 					{
 						if (x1 < 16d)
 						{
-							ttt = -1d;
+							fits = -1d;
 						}
 					}
 				}
@@ -445,7 +445,7 @@ sealed class _SmallBasicProgram
 								{
 									if (y1 < 16d)
 									{
-										ttt = -1d;
+										fits = -1d;
 									}
 								}
 							}
@@ -459,7 +459,7 @@ sealed class _SmallBasicProgram
 							{
 								if (y1 < 16d)
 								{
-									ttt = -1d;
+									fits = -1d;
 								}
 							}
 						}
@@ -475,7 +475,7 @@ sealed class _SmallBasicProgram
 										{
 											if (y1 < 16d)
 											{
-												ttt = -1d;
+												fits = -1d;
 											}
 										}
 									}
@@ -484,7 +484,7 @@ sealed class _SmallBasicProgram
 						}
 					}
 				}
-				if (ttt != 0d)
+				if (fits != 0d)
 				{
 					num = GetArrayValue(GetArrayValue(GetArrayValue(GetArrayValue(linp, t), x1), y1), player);
 					num += 1d;
